@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using SELVARIA.AuthorPoint.Lite;
+using Xunit;
+
+// Every test here gets a new, empty settings folder, since Config places the file under the
+// user's config folder, which Mono takes from XDG_CONFIG_HOME.
+public class SettingsTests
+{
+    private readonly string settingsFile;
+
+    public SettingsTests()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+        settingsFile = Path.Combine(folder, "authorPOINT", "apcommon.config");
+    }
+
+    [Fact]
+    public void StoredValuesAreReadBackAndReplaced()
+    {
+        Config config = new Config();
+        config.SetConfigSettings("user", "alice");
+        config.SetConfigSettings("language", "en");
+        Assert.Equal("alice", config.GetConfigSettings("user"));
+        Assert.Equal("en", config.GetConfigSettings("language"));
+        config.SetConfigSettings("user", "bob");
+        Assert.Equal("bob", new Config().GetConfigSettings("user"));
+        Assert.Equal("", config.GetConfigSettings("never stored"));
+    }
+
+    [Fact]
+    public void TheFileHoldsTheSectionEncrypted()
+    {
+        new Config().SetConfigSettings("user", "alice");
+        string text = File.ReadAllText(settingsFile);
+        Assert.Contains("configProtectionProvider=\"DataProtectionConfigurationProvider\"", text);
+        Assert.DoesNotContain("alice", text);
+        Assert.DoesNotContain("user", text);
+    }
+
+    [Fact]
+    public void APlainSectionIsReadAndWrittenBackEncrypted()
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
+        File.WriteAllText(settingsFile, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration><appSettings><add key=\"user\" value=\"carol\" /></appSettings></configuration>");
+        Assert.Equal("carol", new Config().GetConfigSettings("user"));
+        string text = File.ReadAllText(settingsFile);
+        Assert.Contains("configProtectionProvider=\"DataProtectionConfigurationProvider\"", text);
+        Assert.DoesNotContain("carol", text);
+    }
+}
