@@ -3,6 +3,10 @@ using System.IO;
 using SELVARIA.AuthorPoint.Lite;
 using Xunit;
 
+// The tests below change XDG_CONFIG_HOME, which the whole process shares, so no test runs beside
+// another (a run with test classes in parallel also crashed Mono's test host once in about 40).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // Every test here gets a new, empty settings folder, since Config places the file under the
 // user's config folder, which Mono takes from XDG_CONFIG_HOME.
 public class SettingsTests
