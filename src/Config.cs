@@ -91,9 +91,10 @@ namespace SELVARIA.AuthorPoint.Lite
             }
             catch (Exception e)
             {
-                // Failures are only written to the console. The caller gets no error, and the
-                // value may not have been stored.
+                // Failures are written to the console and passed on to the caller, since the value
+                // may not have been stored.
                 Console.Write(e.ToString());
+                throw;
             }
         }
 

@@ -44,6 +44,14 @@ public class SettingsTests
     }
 
     [Fact]
+    public void AValueThatCannotBeSavedGivesTheCallerAnError()
+    {
+        // A file where the config folder should be, so the settings folder can't be made.
+        File.WriteAllText(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "");
+        Assert.Throws<IOException>(() => new Config().SetConfigSettings("user", "alice"));
+    }
+
+    [Fact]
     public void APlainSectionIsReadAndWrittenBackEncrypted()
     {
         Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
